@@ -370,8 +370,7 @@ namespace fx_parser
                     }
                     // If the scan stopped at the last char without finding ')', the header is
                     // unclosed and comp_error is 5.
-                    if (count < expression.Length - 1)
-                        if (expression[count] != ')') { comp_error = 5; }
+                    if (expression[count] != ')') { comp_error = 5; }
                     element.name = test;
                     element.length = element.name.Length;
                     element.position = (short)(args.Count);
@@ -505,12 +504,12 @@ namespace fx_parser
                 {
                     // After numbers have become '#', only these chars are allowed: line breaks
                     // (10–13), '(' through '@' (operators, digits, separators), '^', the token
-                    // range from 161 up, and variable chars up to 200 + args.Count. Anything else,
+                    // range from 161 up, and variable chars below 200 + args.Count. Anything else,
                     // including leftover letters, sets comp_error 2.
                     ascii = Convert.ToByte(target[i]);
                     if (ascii != 35)
                     {
-                        if (ascii > (200 + count)) { comp_error = 2; }
+                        if (ascii >= (200 + count)) { comp_error = 2; }
                         if (ascii > 64 & ascii < 94) { comp_error = 2; }
                         if (ascii > 94 & ascii < 161) { comp_error = 2; }
                         if (ascii < 10) { comp_error = 2; }
@@ -1297,8 +1296,7 @@ namespace fx_parser
 
                         count++;
                     }
-                    if (count < expression.Length - 1)
-                        if (expression[count] != ')') { comp_error = 5; }
+                    if (expression[count] != ')') { comp_error = 5; }
                     element.name = test;
                     element.length = element.name.Length;
                     element.position = (short)(args.Count);
@@ -1410,7 +1408,7 @@ namespace fx_parser
                     ascii = Convert.ToByte(target[i]);
                     if (ascii != 35)
                     {
-                        if (ascii > (200 + count)) { comp_error = 2; }
+                        if (ascii >= (200 + count)) { comp_error = 2; }
                         if (ascii > 64 & ascii < 94) { comp_error = 2; }
                         if (ascii > 94 & ascii < 161) { comp_error = 2; }
                         if (ascii < 10) { comp_error = 2; }
