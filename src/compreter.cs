@@ -115,23 +115,27 @@ namespace fx_parser
                 // numerators found in the previous pass.
                 do
                 {
-                    pol_point1.Clear();
                     foreach (Fraction pol in temp_pol_point)
                     {
-                        cut = pol.Numerator;
+                        pol_point1.Clear();
+                        string prefix = pol.Numerator.Substring(0, pol.Numerator.IndexOf('=') + 1);
+                        cut = pol.Numerator.Substring(prefix.Length);
                         //Kürzung der Klammern auf dem Zähler
-                        if (cut.Length > 2)
+                        // Outer parentheses are peeled so that a numerator like "(a/b)" is seen
+                        // as top-level "a/b", but only while the first '(' pairs with the last ')'.
+                        while (cut.Length > 2 && cut[0] == '(' && cut[cut.Length - 1] == ')')
                         {
-                            // Outer parentheses are peeled so that a numerator like "(a/b)" is
-                            // seen as top-level "a/b". Any string that begins with '(' and ends
-                            // with ')' is unwrapped, even if those parentheses are not a matching
-                            // pair.
-                            while (cut[0] == '(' && cut[cut.Length - 1] == ')')
+                            int k, l = 0;
+                            for (k = 0; k < cut.Length - 1; k++)
                             {
-                                cut = cut.Substring(1, cut.Length - 2);
+                                if (cut[k] == '(') { l++; }
+                                if (cut[k] == ')') { l--; }
+                                if (l == 0) { break; }
                             }
+                            if (k < cut.Length - 1) { break; }
+                            cut = cut.Substring(1, cut.Length - 2);
                         }
-                        temp_pol_point_s = pre_pol_analyse_step(cut);
+                        temp_pol_point_s = pre_pol_analyse_step(prefix + cut);
                         if (temp_pol_point_s.Count > 0)
                         {
                             foreach (Fraction pol_r in temp_pol_point_s)
@@ -168,8 +172,8 @@ namespace fx_parser
                 // "f(x)=", index 0 cannot hold it anyway.
                 while (j > 0)
                 {
-                    // "tan(" preceded by 'c' is part of "cotan(" and is skipped.
-                    if (fxa[j - 1] != 'c')
+                    // "tan(" preceded by 'c' (in "arctan(") or 'o' (in "cotan(") is skipped.
+                    if (fxa[j - 1] != 'c' && fxa[j - 1] != 'o')
                     {
                         neu = false;
                         k = j + 3;
@@ -262,12 +266,12 @@ namespace fx_parser
                         if (pol.Nenner[i] == '(') { z1++; }
                         if (pol.Nenner[i] == ')') { z1--; }
 
-                        // The denominator runs to the first top-level + - * / or closing ')',
-                        // including that char. When none exists, it runs to the end.
+                        // The denominator runs up to the first top-level + - * /, or through a
+                        // closing ')'. When none exists, it runs to the end.
                         if ((pol.Nenner[i] == '+' | pol.Nenner[i] == '-' | pol.Nenner[i] == '*'
                             | pol.Nenner[i] == '/' | pol.Nenner[i] == ')') && z1 == 0 && s1 == false)
                         {
-                            teiler = pol.Nenner.Substring(0, i + 1);
+                            teiler = pol.Nenner.Substring(0, pol.Nenner[i] == ')' ? i + 1 : i);
                             s1 = true;
                         }
                         if (i == pol.Nenner.Length - 1 && z1 == 0 && s1 == false)
@@ -279,8 +283,8 @@ namespace fx_parser
                     int x = 0;
                     s1 = false;
                     // The numerator is found by scanning backwards to the nearest top-level
-                    // operator or '='. The substring starts at that operator, so an additive sign
-                    // is kept. x is computed but not used.
+                    // operator or '='. The substring starts after '*', '/' or '=', but at an
+                    // additive sign, so that sign is kept.
                     for (int i = pol.Numerator.Length - 1; i >= 0; i--)
                     {
                         if (pol.Numerator[i] == ')') { z1++; }
@@ -294,7 +298,7 @@ namespace fx_parser
                         {
                             x = i;
                             if (pol.Numerator[i] == '=' | pol.Numerator[i] == '/' | pol.Numerator[i] == '*') x++;
-                            zaehler = pol.Numerator.Substring(i);
+                            zaehler = pol.Numerator.Substring(x);
                             s1 = true;
                         }
                         if (i == 0 && z1 == 0 && s1 == false)

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Numerics;
 using fx_parser;
 using Xunit;
@@ -101,6 +102,33 @@ public class CompreterTests
         Assert.Equal(0.06, fx.Derivative(0.1, 2), 3);
         Assert.Equal(0.6, fx.SecondDerivative(0.1), 1e-3);
         Assert.Equal(1.2, fx.SecondDerivative(0.1, 2), 1e-3);
+    }
+
+    static string[] poles(string function)
+    {
+        compreter fx = real(function);
+        fx.pre_pol_analyse();
+        return fx.pol_point.Cast<Fraction>().Select(p => p.Numerator + " | " + p.Nenner).ToArray();
+    }
+
+    [Fact]
+    public void Pole_analysis_finds_fractions_and_tan_arguments()
+    {
+        Assert.Equal(new[] { "f(x)=3 | f(x)=(x-1)" }, poles("f(x)=3/(x-1)*2"));
+        compreter fx = real("f(x)=tan(x)+cotan(x)+arctan(x)");
+        fx.pre_pol_analyse();
+        Assert.Equal(new object[] { "f(x)=(x)" }, fx.tan_point.ToArray());
+    }
+
+    [Theory]
+    [InlineData("f(x)=1/x+2", "f(x)=1 | f(x)=x")]
+    [InlineData("f(x)=2*(3/x)/x", "f(x)=(3/x) | f(x)=x", "f(x)=3 | f(x)=x")]
+    [InlineData("f(x)=x+1/x-2/(x+3)", "f(x)=+1 | f(x)=x", "f(x)=-2 | f(x)=(x+3)")]
+    [InlineData("f(x)=(1/x)/(x-1)*(2/x)/(x+5)", "f(x)=(1/x) | f(x)=(x-1)", "f(x)=(2/x) | f(x)=(x+5)", "f(x)=1 | f(x)=x", "f(x)=2 | f(x)=x")]
+    [InlineData("f(x)=((1/x)/(x-1))/(x-2)", "f(x)=((1/x)/(x-1)) | f(x)=(x-2)", "f(x)=(1/x) | f(x)=(x-1)", "f(x)=1 | f(x)=x")]
+    public void Pole_analysis_cuts_numerators_and_denominators(string function, params string[] expected)
+    {
+        Assert.Equal(expected, poles(function));
     }
 
     [Fact]
