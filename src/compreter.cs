@@ -70,9 +70,10 @@ namespace fx_parser
             if (region_setting == "de-DE") us_number = false;
 
             // region_setting must be a culture name that CultureInfo accepts. Only "de-DE"
-            // switches to comma decimals; every other culture keeps us_number true, but its own
-            // NumberFormat is still used for parsing.
+            // switches to comma decimals; every other culture keeps us_number true and parses
+            // with the invariant NumberFormat, whose decimal separator is '.'.
             nfi = new System.Globalization.CultureInfo(region_setting, false).NumberFormat;
+            if (us_number == true) nfi = System.Globalization.CultureInfo.InvariantCulture.NumberFormat;
             if (complex_p == true)
             {                
                 c_string = pre_interpreter_c();
@@ -510,7 +511,7 @@ namespace fx_parser
                     // (10–13), '(' through '@' (operators, digits, separators), '^', the token
                     // range from 161 up, and variable chars below 200 + args.Count. Anything else,
                     // including leftover letters, sets comp_error 2.
-                    ascii = Convert.ToByte(target[i]);
+                    ascii = (short)target[i];
                     if (ascii != 35)
                     {
                         if (ascii >= (200 + count)) { comp_error = 2; }
@@ -581,24 +582,26 @@ namespace fx_parser
                 target = "";
                 // This pass inserts the implicit '*'. Bytes above 163 cover both function tokens
                 // and variable chars, so "2x" becomes "#*x-token", "x sin(" becomes a variable
-                // times a function, and ")(" or ")2" become products.
+                // times a function, and "x(", ")(" or ")2" become products.
                 for (int i = 0; i < target2.Length; i++)
                 {
                     target = target + target2[i];
                     if (i < target2.Length - 1)
                     {
-                        if (Convert.ToByte(target2[i]) == 35 & Convert.ToByte(target2[i + 1]) > 163)
+                        if (Convert.ToInt32(target2[i]) == 35 & Convert.ToInt32(target2[i + 1]) > 163)
                             target = target + '*'; //Bsp: 2x -> 2*x
-                        if (Convert.ToByte(target2[i]) == 35 & target2[i + 1].ToString() == "(")
+                        if (Convert.ToInt32(target2[i]) == 35 & target2[i + 1].ToString() == "(")
                             target = target + '*'; //Bsp: 2( -> 2*(
                         if (target2[i].ToString() == ")" & target2[i + 1].ToString() == "(")
                             target = target + '*'; //Bsp: )( -> )*(
+                        if (Convert.ToInt32(target2[i]) > 199 & target2[i + 1].ToString() == "(")
+                            target = target + '*'; //Bsp: x( -> x*(
 
-                        if (Convert.ToByte(target2[i]) > 163 & Convert.ToByte(target2[i + 1]) > 163)
+                        if (Convert.ToInt32(target2[i]) > 163 & Convert.ToInt32(target2[i + 1]) > 163)
                             target = target + '*';
-                        if (target2[i].ToString() == ")" & Convert.ToByte(target2[i + 1]) == 35)
+                        if (target2[i].ToString() == ")" & Convert.ToInt32(target2[i + 1]) == 35)
                             target = target + '*'; //Bsp: FUNCTION(a/b)7X  
-                        if (target2[i].ToString() == ")" & Convert.ToByte(target2[i + 1]) > 163)
+                        if (target2[i].ToString() == ")" & Convert.ToInt32(target2[i + 1]) > 163)
                             target = target + '*'; //Bsp: FUNCTION(a/b)7X
                     }
                 }
@@ -684,6 +687,7 @@ namespace fx_parser
             int var_pos;
             double ks;
             bool this_is_the_end = false;
+            bool second_pass = root; //Wurzel Zusatzlösung
 
             int count2 = 0;
 
@@ -785,12 +789,12 @@ namespace fx_parser
                                         case 174: temp = Math.Exp(temp); break; //e
                                         case 175: temp = Math.Log(temp, Math.E); break; //ln
                                         case 176: temp = Math.Sqrt(temp); //sqrt
-                                                  // A sqrt evaluated while root is already set yields
-                                                  // the negative root and sets was_root. Since root
-                                                  // ends true after every sqrt, calculate() always
+                                                  // In a pass that starts with root set, every sqrt
+                                                  // yields the negative root and sets was_root. Since
+                                                  // root ends true after every sqrt, calculate() always
                                                   // runs a second pass when the expression contains a
                                                   // sqrt.
-                                                  if (root == true) { temp = temp * -1; was_root = true; root = false; } //Wurzel - Zusatzlösung aktivieren
+                                                  if (second_pass) { temp = temp * -1; was_root = true; root = false; } //Wurzel - Zusatzlösung aktivieren
                                                   root = true;
                                                   break;
                                         case 177: temp = Math.Abs(temp); break; //abs
@@ -799,6 +803,7 @@ namespace fx_parser
                                         // below 1 give 1.
                                         case 179: ks = 1; for (int i = 1; i <= (int)temp; i++) { ks = i * ks; } temp = ks; break; //fac
                                         case 180: temp = Math.PI; break; //pi
+                                        case 181: temp = 1 / temp; break; //reciproc
                                         default: break;
                                     }
                                     fcx.fx = false;
@@ -861,8 +866,8 @@ namespace fx_parser
         }
 
         /// <summary>
-        /// When a sqrt was met, root_result holds the result of a second pass in which a sqrt is
-        /// negated, giving the second solution. root is cleared afterwards so the next call starts
+        /// When a sqrt was met, root_result holds the result of a second pass in which every sqrt
+        /// is negated, giving the second solution. root is cleared afterwards so the next call starts
         /// with the positive root.
         /// </summary>
         public double calculate()
@@ -1409,7 +1414,7 @@ namespace fx_parser
                 count = args.Count;
                 for (int i = 0; i < target.Length; i++)
                 {
-                    ascii = Convert.ToByte(target[i]);
+                    ascii = (short)target[i];
                     if (ascii != 35)
                     {
                         if (ascii >= (200 + count)) { comp_error = 2; }
@@ -1477,18 +1482,20 @@ namespace fx_parser
                     target = target + target2[i];
                     if (i < target2.Length - 1)
                     {
-                        if (Convert.ToByte(target2[i]) == 35 & Convert.ToByte(target2[i + 1]) > 163)
+                        if (Convert.ToInt32(target2[i]) == 35 & Convert.ToInt32(target2[i + 1]) > 163)
                             target = target + '*'; //Bsp: 2x -> 2*x
-                        if (Convert.ToByte(target2[i]) == 35 & target2[i + 1].ToString() == "(")
+                        if (Convert.ToInt32(target2[i]) == 35 & target2[i + 1].ToString() == "(")
                             target = target + '*'; //Bsp: 2( -> 2*(
                         if (target2[i].ToString() == ")" & target2[i + 1].ToString() == "(")
                             target = target + '*'; //Bsp: )( -> )*(
+                        if (Convert.ToInt32(target2[i]) > 199 & target2[i + 1].ToString() == "(")
+                            target = target + '*'; //Bsp: x( -> x*(
 
-                        if (Convert.ToByte(target2[i]) > 163 & Convert.ToByte(target2[i + 1]) > 163)
+                        if (Convert.ToInt32(target2[i]) > 163 & Convert.ToInt32(target2[i + 1]) > 163)
                             target = target + '*';
-                        if (target2[i].ToString() == ")" & Convert.ToByte(target2[i + 1]) == 35)
+                        if (target2[i].ToString() == ")" & Convert.ToInt32(target2[i + 1]) == 35)
                             target = target + '*'; //Bsp: FUNCTION(a/b)7X  
-                        if (target2[i].ToString() == ")" & Convert.ToByte(target2[i + 1]) > 163)
+                        if (target2[i].ToString() == ")" & Convert.ToInt32(target2[i + 1]) > 163)
                             target = target + '*'; //Bsp: FUNCTION(a/b)7X
                     }
                 }
@@ -1560,8 +1567,8 @@ namespace fx_parser
         }
 
         /// <summary>
-        /// This follows calculation() step for step, using Complex values. It adds reciproc (181)
-        /// and conjugate (182), which the real path passes through unchanged.
+        /// This follows calculation() step for step, using Complex values. It adds conjugate (182),
+        /// which the real path passes through unchanged.
         /// </summary>
         Complex calculation_c()
         {
@@ -1570,6 +1577,7 @@ namespace fx_parser
             int var_pos;
             double ks;
             bool this_is_the_end = false;
+            bool second_pass = root; //Wurzel Zusatzlösung
             temp = new Complex();
             
             int count2 = 0;
@@ -1688,9 +1696,9 @@ namespace fx_parser
                                         case 175: temp = Complex.Log(temp); break; //ln
                                         case 176:
                                             temp = Complex.Sqrt(temp);
-                                            // Unlike the real path, root is not cleared here, so
-                                            // every sqrt in a second pass is negated.
-                                            if (root == true) { temp = temp * -1; was_root = true; }
+                                            // As on the real path, every sqrt in the second pass
+                                            // is negated.
+                                            if (second_pass) { temp = temp * -1; was_root = true; }
                                             root = true;
                                             break; //sqrt
                                         case 177: temp = (Complex)Complex.Abs(temp); break; //abs

@@ -27,6 +27,8 @@ public class CompreterTests
     [InlineData("SIN(PI/2)+2^3^2", 65)]
     [InlineData("8/2*3-2*-3", 18)]
     [InlineData("f(x,xy)=xy-x+1", 1)]
+    [InlineData("f(x)=x(x+2)", 0)]
+    [InlineData("reciproc(4)", 0.25)]
     public void Real_evaluation_follows_the_syntax_rules(string function, double expected)
     {
         Assert.Equal(expected, real(function).calculate(), 9);
@@ -35,11 +37,11 @@ public class CompreterTests
     [Fact]
     public void Square_root_gives_the_second_solution()
     {
-        compreter fx = real("f(x)=sqrt(x)");
+        compreter fx = real("f(x)=sqrt(x)+sqrt(x)");
         fx.set_var(9, 0);
-        Assert.Equal(3, fx.calculate());
+        Assert.Equal(6, fx.calculate());
         Assert.True(fx.was_root);
-        Assert.Equal(-3, fx.root_result);
+        Assert.Equal(-6, fx.root_result);
     }
 
     [Fact]
@@ -52,6 +54,7 @@ public class CompreterTests
     [Theory]
     [InlineData("de-DE", "1,5+1")]
     [InlineData("en-US", "1.5+1")]
+    [InlineData("fr-FR", "1.5+1")]
     public void Culture_decides_the_decimal_separator(string region, string function)
     {
         Assert.Equal(2.5, real(function, region).calculate());
@@ -62,6 +65,8 @@ public class CompreterTests
     [InlineData(false, "1+x", 2)]
     [InlineData(false, "È", 2)]
     [InlineData(true, "f(x)=xÉ", 2)]
+    [InlineData(false, "2π", 2)]
+    [InlineData(true, "2π", 2)]
     [InlineData(false, "(1+2", 3)]
     [InlineData(false, "f(sin)=sin", 4)]
     [InlineData(false, "f(x=1", 5)]
@@ -82,16 +87,16 @@ public class CompreterTests
     [Fact]
     public void Complex_evaluation_with_literals_and_functions()
     {
-        compreter fx = new compreter(false, true, "f(z)=z*(1+i2)+reciproc(0+i2)+conjugate(3-i4)", "en-US");
+        compreter fx = new compreter(false, true, "f(z)=z(1+i2)+reciproc(0+i2)+conjugate(3-i4)", "en-US");
         fx.set_var_c(new Complex(1, 2), 0);
         Complex result = fx.calculate_c();
         Assert.Equal(0, result.Real, 12);
         Assert.Equal(7.5, result.Imaginary, 12);
 
-        compreter root = new compreter(false, true, "f(z)=sqrt(z)", "en-US");
+        compreter root = new compreter(false, true, "f(z)=sqrt(z)+sqrt(z)", "en-US");
         root.set_var_c(-4, 0);
-        Assert.Equal(new Complex(0, 2), root.calculate_c());
-        Assert.Equal(-2, root.root_result_c.Imaginary);
+        Assert.Equal(new Complex(0, 4), root.calculate_c());
+        Assert.Equal(-4, root.root_result_c.Imaginary);
     }
 
     [Fact]
