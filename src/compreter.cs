@@ -366,7 +366,7 @@ namespace fx_parser
                         {
                             element.name = test;
                             element.length = element.name.Length;
-                            element.position = (short)(args.Count);
+                            element.position = args.Count;
                             args.Add(element);
                             test = "";
                         }
@@ -378,7 +378,7 @@ namespace fx_parser
                     if (expression[count] != ')') { comp_error = 5; }
                     element.name = test;
                     element.length = element.name.Length;
-                    element.position = (short)(args.Count);
+                    element.position = args.Count;
                     args.Add(element);
                     num_var = count + 2;
                     // The start of the body is the char after the first '='. The value computed on
@@ -409,7 +409,7 @@ namespace fx_parser
                 }
                 args = args2;
 
-                for (int i = (int)num_var; i < expression.Length; i++)
+                for (int i = num_var; i < expression.Length; i++)
                 {
                     target = target + expression[i];
                 }
@@ -588,20 +588,20 @@ namespace fx_parser
                     target = target + target2[i];
                     if (i < target2.Length - 1)
                     {
-                        if (Convert.ToInt32(target2[i]) == 35 & Convert.ToInt32(target2[i + 1]) > 163)
+                        if (target2[i] == 35 & target2[i + 1] > 163)
                             target = target + '*'; //Bsp: 2x -> 2*x
-                        if (Convert.ToInt32(target2[i]) == 35 & target2[i + 1].ToString() == "(")
+                        if (target2[i] == 35 & target2[i + 1] == '(')
                             target = target + '*'; //Bsp: 2( -> 2*(
-                        if (target2[i].ToString() == ")" & target2[i + 1].ToString() == "(")
+                        if (target2[i] == ')' & target2[i + 1] == '(')
                             target = target + '*'; //Bsp: )( -> )*(
-                        if (Convert.ToInt32(target2[i]) > 199 & target2[i + 1].ToString() == "(")
+                        if (target2[i] > 199 & target2[i + 1] == '(')
                             target = target + '*'; //Bsp: x( -> x*(
 
-                        if (Convert.ToInt32(target2[i]) > 163 & Convert.ToInt32(target2[i + 1]) > 163)
+                        if (target2[i] > 163 & target2[i + 1] > 163)
                             target = target + '*';
-                        if (target2[i].ToString() == ")" & Convert.ToInt32(target2[i + 1]) == 35)
+                        if (target2[i] == ')' & target2[i + 1] == 35)
                             target = target + '*'; //Bsp: FUNCTION(a/b)7X  
-                        if (target2[i].ToString() == ")" & Convert.ToInt32(target2[i + 1]) > 163)
+                        if (target2[i] == ')' & target2[i + 1] > 163)
                             target = target + '*'; //Bsp: FUNCTION(a/b)7X
                     }
                 }
@@ -1040,7 +1040,7 @@ namespace fx_parser
             while (count < fxstr.Length - 1) 
             {
                 count++;
-                if (numbercheck(Convert.ToChar(fxstr[count])) & zahl_gefunden == false)
+                if (numbercheck(fxstr[count]) & zahl_gefunden == false)
                 {//start suchen
                     zahl_gefunden = true;
                     h_builder = "";
@@ -1073,7 +1073,7 @@ namespace fx_parser
                 }
                 if (zahl_gefunden == true)
                 {
-                    if (numbercheck(Convert.ToChar(fxstr[count])))
+                    if (numbercheck(fxstr[count]))
                     {
                         h_builder = h_builder + fxstr[count];
                     }
@@ -1086,7 +1086,7 @@ namespace fx_parser
                             // plus digit follows. A bare e followed by anything else is skipped
                             // without ending the number.
                             case 'E': if (count > fxstr.Length - 2) { continue; }
-                                if (numbercheck(Convert.ToChar(fxstr[count + 1]))) 
+                                if (numbercheck(fxstr[count + 1])) 
                                 { h_builder = h_builder + 'e' + fxstr[count + 1]; count++; continue; }
                                 else
                                 { 
@@ -1098,7 +1098,7 @@ namespace fx_parser
                                             add_listitem(h_builder, zahl_index);
                                             h_builder = ""; continue;
                                         }
-                                        if (numbercheck(Convert.ToChar(fxstr[count + 2])))
+                                        if (numbercheck(fxstr[count + 2]))
                                         {
                                             h_builder = h_builder + "e-" + fxstr[count + 2]; count++; count++; continue;
                                         }
@@ -1112,7 +1112,7 @@ namespace fx_parser
                                             add_listitem(h_builder, zahl_index);
                                             h_builder = ""; continue;
                                         }
-                                        if (numbercheck(Convert.ToChar(fxstr[count + 2])))
+                                        if (numbercheck(fxstr[count + 2]))
                                         {
                                             h_builder = h_builder + "e+" + fxstr[count + 2]; count++; count++; continue;
                                         }
@@ -1120,7 +1120,7 @@ namespace fx_parser
                                 }
                                 continue;
                             case 'e': if (count > fxstr.Length - 2) { continue; }
-                                if (numbercheck(Convert.ToChar(fxstr[count + 1]))) 
+                                if (numbercheck(fxstr[count + 1])) 
                                 { h_builder = h_builder + 'e' + fxstr[count + 1]; count++; continue; }
                                 else
                                 { 
@@ -1298,7 +1298,7 @@ namespace fx_parser
                         {
                             element.name = test;
                             element.length = element.name.Length;
-                            element.position = (short)(args.Count);
+                            element.position = args.Count;
                             args.Add(element);
                             test = "";
                         }
@@ -1308,7 +1308,7 @@ namespace fx_parser
                     if (expression[count] != ')') { comp_error = 5; }
                     element.name = test;
                     element.length = element.name.Length;
-                    element.position = (short)(args.Count);
+                    element.position = args.Count;
                     args.Add(element);
                     num_var = count + 2;
                     num_var = (expression.IndexOf("=")) + 1;               
@@ -1482,20 +1482,20 @@ namespace fx_parser
                     target = target + target2[i];
                     if (i < target2.Length - 1)
                     {
-                        if (Convert.ToInt32(target2[i]) == 35 & Convert.ToInt32(target2[i + 1]) > 163)
+                        if (target2[i] == 35 & target2[i + 1] > 163)
                             target = target + '*'; //Bsp: 2x -> 2*x
-                        if (Convert.ToInt32(target2[i]) == 35 & target2[i + 1].ToString() == "(")
+                        if (target2[i] == 35 & target2[i + 1] == '(')
                             target = target + '*'; //Bsp: 2( -> 2*(
-                        if (target2[i].ToString() == ")" & target2[i + 1].ToString() == "(")
+                        if (target2[i] == ')' & target2[i + 1] == '(')
                             target = target + '*'; //Bsp: )( -> )*(
-                        if (Convert.ToInt32(target2[i]) > 199 & target2[i + 1].ToString() == "(")
+                        if (target2[i] > 199 & target2[i + 1] == '(')
                             target = target + '*'; //Bsp: x( -> x*(
 
-                        if (Convert.ToInt32(target2[i]) > 163 & Convert.ToInt32(target2[i + 1]) > 163)
+                        if (target2[i] > 163 & target2[i + 1] > 163)
                             target = target + '*';
-                        if (target2[i].ToString() == ")" & Convert.ToInt32(target2[i + 1]) == 35)
+                        if (target2[i] == ')' & target2[i + 1] == 35)
                             target = target + '*'; //Bsp: FUNCTION(a/b)7X  
-                        if (target2[i].ToString() == ")" & Convert.ToInt32(target2[i + 1]) > 163)
+                        if (target2[i] == ')' & target2[i + 1] > 163)
                             target = target + '*'; //Bsp: FUNCTION(a/b)7X
                     }
                 }
@@ -1701,11 +1701,11 @@ namespace fx_parser
                                             if (second_pass) { temp = temp * -1; was_root = true; }
                                             root = true;
                                             break; //sqrt
-                                        case 177: temp = (Complex)Complex.Abs(temp); break; //abs
+                                        case 177: temp = Complex.Abs(temp); break; //abs
                                         case 178: temp = Complex.Log10(temp); break; //lg
                                         // The factorial uses only the truncated real part and
                                         // returns a real result.
-                                        case 179: ks = 1; for (int i = 1; i <= (int)temp.Real; i++) { ks = i * ks; } temp = (Complex)ks; break; //fac
+                                        case 179: ks = 1; for (int i = 1; i <= (int)temp.Real; i++) { ks = i * ks; } temp = ks; break; //fac
                                         case 180: temp = Math.PI; break; //pi
                                         case 181: temp = Complex.Reciprocal(temp); break;
                                         case 182: temp = Complex.Conjugate(temp); break;
@@ -1756,7 +1756,7 @@ namespace fx_parser
                 strichrechnung_c('-'); //damit der letzte Wert hinzugefügt wird.
                 return fcx_c.current_value;
             }
-            return (Complex)0;
+            return 0;
         }
 
         /// <summary>
