@@ -211,22 +211,19 @@ namespace fx_parser
         /// text since '=' (or since the last top-level '/') as a raw numerator. Both are later
         /// trimmed to their nearest operand.
         /// </summary>
-        ArrayList pre_pol_analyse_step(string fxs) 
+        ArrayList pre_pol_analyse_step(string fxa) 
         {
             ArrayList return_list = new ArrayList();
             string var_name = "";
-            string fxa = fxs;
             if (fxa.Length > 5)
             {
                 int z1 = 0;
                 int j1 = 0;
-                bool s1, r1;
+                bool s1;
                 bool s2 = false;
                 string s3 = "";
 
 
-                r1 = true;
-                z1 = 0;
                 for (int i = 0; i < fxa.Length; i++)
                 {
                     if (fxa[i] == '=') { var_name = fxa.Substring(0, i) + "="; s2 = true; j1 = i; }
@@ -248,8 +245,8 @@ namespace fx_parser
                         z1 = 0;
                         s3 = "";
                     }
-                    if (fxa[i] == '(') { if (r1) { z1++; } }
-                    if (fxa[i] == ')') { if (r1 == true && z1 > 0) { z1--; } }
+                    if (fxa[i] == '(') { z1++; }
+                    if (fxa[i] == ')') { if (z1 > 0) { z1--; } }
 
                 }
 
@@ -1578,7 +1575,6 @@ namespace fx_parser
             double ks;
             bool this_is_the_end = false;
             bool second_pass = root; //Wurzel Zusatzlösung
-            temp = new Complex();
             
             int count2 = 0;
 
@@ -1765,8 +1761,7 @@ namespace fx_parser
         /// </summary>
         public Complex calculate_c()
         {
-            Complex back = new Complex(0.0, 0.0);
-            back = calculation_c();
+            Complex back = calculation_c();
             if (root == true)
             {
                 root_result_c = calculation_c(); //Wurzel Zusatzlösung
