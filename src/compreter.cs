@@ -217,36 +217,36 @@ namespace fx_parser
             string var_name = "";
             if (fxa.Length > 5)
             {
-                int z1 = 0;
-                int j1 = 0;
-                bool s1;
-                bool s2 = false;
-                string s3 = "";
+                int depth = 0;
+                int eq_index = 0;
+                bool found;
+                bool eq_found = false;
+                string numerator = "";
 
 
                 for (int i = 0; i < fxa.Length; i++)
                 {
-                    if (fxa[i] == '=') { var_name = fxa.Substring(0, i) + "="; s2 = true; j1 = i; }
-                    if (s2 == true && i > j1) { s3 = s3 + fxa[i]; }
-                    if (fxa[i] == '/' && var_name != "" && z1 == 0)
+                    if (fxa[i] == '=') { var_name = fxa.Substring(0, i) + "="; eq_found = true; eq_index = i; }
+                    if (eq_found == true && i > eq_index) { numerator = numerator + fxa[i]; }
+                    if (fxa[i] == '/' && var_name != "" && depth == 0)
                     {
 
-                        // s3 already holds the '/' itself, so it is removed before the text is
-                        // stored as the numerator.
-                        s3 = s3.Remove(s3.Length - 1);
+                        // numerator already holds the '/' itself, so it is removed before the text is
+                        // stored.
+                        numerator = numerator.Remove(numerator.Length - 1);
                         Fraction pol = new Fraction();
                         if (i < fxa.Length - 1)
                         {
                             pol.Nenner = fxa.Substring(i + 1);
-                            pol.Numerator = s3;
+                            pol.Numerator = numerator;
                             pol_point1.Add(pol);
                         }
 
-                        z1 = 0;
-                        s3 = "";
+                        depth = 0;
+                        numerator = "";
                     }
-                    if (fxa[i] == '(') { z1++; }
-                    if (fxa[i] == ')') { if (z1 > 0) { z1--; } }
+                    if (fxa[i] == '(') { depth++; }
+                    if (fxa[i] == ')') { if (depth > 0) { depth--; } }
 
                 }
 
@@ -255,51 +255,51 @@ namespace fx_parser
 
                 foreach (Fraction pol in pol_point1)
                 {
-                    z1 = 0;
+                    depth = 0;
                     teiler = "";
                     zaehler = "";
-                    s1 = false;
+                    found = false;
                     for (int i = 0; i < pol.Nenner.Length; i++)
                     {
-                        if (pol.Nenner[i] == '(') { z1++; }
-                        if (pol.Nenner[i] == ')') { z1--; }
+                        if (pol.Nenner[i] == '(') { depth++; }
+                        if (pol.Nenner[i] == ')') { depth--; }
 
                         // The denominator runs up to the first top-level + - * /, or through a
                         // closing ')'. When none exists, it runs to the end.
                         if ((pol.Nenner[i] == '+' | pol.Nenner[i] == '-' | pol.Nenner[i] == '*'
-                            | pol.Nenner[i] == '/' | pol.Nenner[i] == ')') && z1 == 0 && s1 == false)
+                            | pol.Nenner[i] == '/' | pol.Nenner[i] == ')') && depth == 0 && found == false)
                         {
                             teiler = pol.Nenner.Substring(0, pol.Nenner[i] == ')' ? i + 1 : i);
-                            s1 = true;
+                            found = true;
                         }
-                        if (i == pol.Nenner.Length - 1 && z1 == 0 && s1 == false)
+                        if (i == pol.Nenner.Length - 1 && depth == 0 && found == false)
                         {
                             teiler = pol.Nenner.Substring(0, i + 1);
                         }
                     }
 
                     int x = 0;
-                    s1 = false;
+                    found = false;
                     // The numerator is found by scanning backwards to the nearest top-level
                     // operator or '='. The substring starts after '*', '/' or '=', but at an
                     // additive sign, so that sign is kept.
                     for (int i = pol.Numerator.Length - 1; i >= 0; i--)
                     {
-                        if (pol.Numerator[i] == ')') { z1++; }
-                        if (pol.Numerator[i] == '(') { z1--; }
+                        if (pol.Numerator[i] == ')') { depth++; }
+                        if (pol.Numerator[i] == '(') { depth--; }
                         // Unbalanced parentheses would make the depth negative; clamping to 0
                         // keeps the scan going.
-                        if (z1 < 0) { z1 = 0; } //Klammern stimmen nicht überein
+                        if (depth < 0) { depth = 0; } //Klammern stimmen nicht überein
 
                         if ((pol.Numerator[i] == '+' | pol.Numerator[i] == '-' | pol.Numerator[i] == '*'
-                            | pol.Numerator[i] == '/' | pol.Numerator[i] == '=') && z1 == 0 && s1 == false)
+                            | pol.Numerator[i] == '/' | pol.Numerator[i] == '=') && depth == 0 && found == false)
                         {
                             x = i;
                             if (pol.Numerator[i] == '=' | pol.Numerator[i] == '/' | pol.Numerator[i] == '*') x++;
                             zaehler = pol.Numerator.Substring(x);
-                            s1 = true;
+                            found = true;
                         }
-                        if (i == 0 && z1 == 0 && s1 == false)
+                        if (i == 0 && depth == 0 && found == false)
                         {
                             zaehler = pol.Numerator.Substring(i);
                         }
@@ -1209,10 +1209,10 @@ namespace fx_parser
         /// </summary>
         void replace_numbers(ref string hs)
         {
-            string s1;
-            string s2;
+            string before;
+            string after;
             int position = 0;
-            int error = 0;
+            int shift = 0;
             double zahl;
             double zahl_zreal;
             double zahl_zimg;
@@ -1224,8 +1224,8 @@ namespace fx_parser
 
             foreach (NumberToken z in z_replace)
             {
-                s1 = "";
-                s2 = "";
+                before = "";
+                after = "";
                 if (complex == true)
                 {
                     zahl_zreal = 0.0;
@@ -1256,20 +1256,20 @@ namespace fx_parser
                 }
                 // z.index comes from get_numbers on the unmodified string, so it is only valid
                 // after subtracting the shrinkage of all earlier replacements.
-                position = z.index - error;
+                position = z.index - shift;
                 hs.Substring(position, z.length);
                 for (int i = 0; i < hs.Length; i++)
                 { 
-                    if (i < position) { s1 = s1 + hs[i]; }
-                    if (i >= position + z.length) { s2 = s2 + hs[i]; }
+                    if (i < position) { before = before + hs[i]; }
+                    if (i >= position + z.length) { after = after + hs[i]; }
                 }
                 //Neue Zahl einsetzen: ersetzter Wert + neue Zahl + Rest alte Zahl
-                hs = s1 + '#' + s2;
+                hs = before + '#' + after;
                 // Each replacement shrinks the string by length - 1, so later token indexes, which
                 // were taken on the original string, must be shifted by the running total. For
                 // example, in "12+345" the first token (index 0, length 2) gives "#+345" and an
                 // offset of 1. The second token, at original index 3, is then cut at position 2.
-                error = error + z.length-1;
+                shift = shift + z.length-1;
             }
         }
   
