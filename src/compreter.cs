@@ -231,8 +231,8 @@ namespace fx_parser
                     if (fxa[i] == '/' && var_name != "" && depth == 0)
                     {
 
-                        // numerator already holds the '/' itself, so it is removed before the text is
-                        // stored.
+                        // numerator already holds the '/' itself, so it is removed before the text
+                        // is stored.
                         numerator = numerator.Remove(numerator.Length - 1);
                         Fraction pol = new Fraction();
                         if (i < fxa.Length - 1)
@@ -791,7 +791,7 @@ namespace fx_parser
                                                   // root ends true after every sqrt, calculate() always
                                                   // runs a second pass when the expression contains a
                                                   // sqrt.
-                                                  if (second_pass) { temp = temp * -1; was_root = true; root = false; } //Wurzel - Zusatzlösung aktivieren
+                                                  if (second_pass) { temp = temp * -1; was_root = true; } //Wurzel - Zusatzlösung aktivieren
                                                   root = true;
                                                   break;
                                         case 177: temp = Math.Abs(temp); break; //abs
